@@ -86,10 +86,9 @@ public class PlayerJoyStick : MonoBehaviour
                 MainCamera.GetComponent<SmoothFollowCSharp>().height = 68.5f;
                 if (Input.touchCount > 0)
                 {
-                    // This reads touch 0, not touchToWatch. Steering continues only while the
-                    // first finger is in the left quarter of the screen; anywhere else the stick
-                    // is released.
-                    if (Input.GetTouch(0).position.x < Screen.width / 4)
+                    // Steering continues only while the watched finger is in the left quarter of
+                    // the screen; anywhere else the stick is released.
+                    if (Input.GetTouch(touchToWatch).position.x < Screen.width / 4)
                     {
                         if (!player.GetComponent<ClickListeners>().isBearAttacking)
                         {
