@@ -94,7 +94,7 @@ public static class GameScene
 		}
 	}
 
-	static GameObject Button(string name)
+	public static GameObject Button(string name)
 	{
 		GameObject button = new GameObject(name);
 		button.AddComponent<DialogButton>();

@@ -10,8 +10,8 @@ public class MenuTests : SceneTest
 	GameoverMenuButtons GameOver()
 	{
 		GameoverMenuButtons menu = new GameObject("GameOver").AddComponent<GameoverMenuButtons>();
-		menu.MainMenuButton = Button("MainMenu");
-		menu.restart = Button("Restart");
+		menu.MainMenuButton = GameScene.Button("MainMenu");
+		menu.restart = GameScene.Button("Restart");
 		menu.PauseObj = new GameObject("Pause");
 		menu.Controls = new GameObject("Controls");
 		menu.Controls.SetActive(false);
@@ -65,8 +65,8 @@ public class MenuTests : SceneTest
 	public void RateUsNotNowHidesAndRateOpensTheStore()
 	{
 		RateUsMenuButtons rateUs = new GameObject("RateUs").AddComponent<RateUsMenuButtons>();
-		rateUs.NotNow = Button("NotNow");
-		rateUs.Rate = Button("Rate");
+		rateUs.NotNow = GameScene.Button("NotNow");
+		rateUs.Rate = GameScene.Button("Rate");
 		rateUs.RateUs = rateUs.gameObject;
 		Sound("btnClickSound");
 		Host.Frame();
@@ -86,8 +86,8 @@ public class MenuTests : SceneTest
 		Sound("mm");
 		Sound("button");
 		modeselection screen = new GameObject("ModeSelection").AddComponent<modeselection>();
-		screen.FreeMode = Button("FreeMode");
-		screen.ChallengeMode = Button("ChallengeMode");
+		screen.FreeMode = GameScene.Button("FreeMode");
+		screen.ChallengeMode = GameScene.Button("ChallengeMode");
 		Host.Frame();
 		return screen;
 	}

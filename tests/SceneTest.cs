@@ -28,6 +28,4 @@ public abstract class SceneTest
 	}
 
 	protected static GameObject Sound(string name) => new GameObject(name).AddComponent<AudioSource>().gameObject;
-
-	protected static GameObject Button(string name) => new GameObject(name).AddComponent<DialogButton>().gameObject;
 }
