@@ -22,7 +22,7 @@ public class GameoverMenuButtons : MonoBehaviour
         GssAdSdk.TenlogixAds.onApplicationResume();
     }
 
-    void onApplicationPause(bool isPaued)
+    void OnApplicationPause(bool isPaued)
     {
         GssAdSdk.TenlogixAds.onApplicationPause(isPaued);
     }

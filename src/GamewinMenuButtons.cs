@@ -24,7 +24,7 @@ public class GamewinMenuButtons : MonoBehaviour
         GssAdSdk.TenlogixAds.onApplicationResume();
     }
 
-    void onApplicationPause(bool isPaued)
+    void OnApplicationPause(bool isPaued)
     {
         GssAdSdk.TenlogixAds.onApplicationPause(isPaued);
     }

@@ -32,7 +32,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 	private string[] AnimationClipsWalk;
 	
 	private Vector3 TouchPosition;
-    private int fingerId;
+    private int fingerId = -1;
 		
 	void Start ()
 	{
@@ -147,7 +147,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		if (distanceSpeed < 0.04 || isMovingBackWard == true)
 		{
 			speed = 0.5f;
-			if (isJoyStickTouched)
+			if (isJoyStickTouched && !StaticVariables.isJumpButtonPressed)
 			{
 				runWalkAnim (0);
 			}
@@ -160,7 +160,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		else if (distanceSpeed >= 0.04 && distanceSpeed <= 0.07)
 		{
 			speed = 1.5f;
-			if (isJoyStickTouched)
+			if (isJoyStickTouched && !StaticVariables.isJumpButtonPressed)
 			{
 				runWalkAnim (1);
 			}

@@ -46,7 +46,6 @@ public class StaticVariables {
 		score = 0;
 		hurdlecrossed = 0;
 		isHorseMoving = false;
-		soundsEnabled = true;
 		mScore = 0;
 		mHealth = 100;
 		isHorseDead = false;

@@ -137,6 +137,17 @@ public class JoyStickTests : SceneTest
 		Assert.Equal("walk", GameScene.PlayingClip());
 		AssertView("CameraViewPoint", 267.1f, 68.5f);
 
+		// While the jump button is pressed, the walk and slow bands leave the jump clip playing.
+		GameScene.player.animation.AddClip(new AnimationClip { length = 1f }, "jump");
+		StaticVariables.isJumpButtonPressed = true;
+		foreach (float y in new[] { 140f, 110f })
+		{
+			GameScene.player.animation.Play("jump");
+			Host.mousePosition = new Vector3(880, y, 0);
+			Host.Frame();
+			Assert.True(GameScene.player.animation.IsPlaying("jump"));
+		}
+
 		Host.mouseButtonsUp.Add(0);
 		Host.Frame();
 		Assert.Equal(new Vector3(0.9f, 0.15f, 0), stick.position);

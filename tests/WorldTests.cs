@@ -87,7 +87,7 @@ public class WorldTests : SceneTest
 		StaticVariables.hurdlecrossed = 4;
 		StaticVariables.mHealth = 10;
 		StaticVariables.isHorseDead = StaticVariables.game_Pause = StaticVariables.hurdleTouched = true;
-		StaticVariables.iseffects = StaticVariables.isSound = false;
+		StaticVariables.iseffects = StaticVariables.isSound = StaticVariables.soundsEnabled = false;
 		StaticVariables.isGameOver = StaticVariables.isJumpButton = StaticVariables.isBabyFound = true;
 		StaticVariables.resetValues();
 
@@ -95,7 +95,7 @@ public class WorldTests : SceneTest
 		Assert.Equal(0, StaticVariables.score + StaticVariables.hurdlecrossed);
 		Assert.Equal(100, StaticVariables.mHealth);
 		Assert.False(StaticVariables.isHorseDead || StaticVariables.game_Pause || StaticVariables.hurdleTouched);
-		Assert.False(StaticVariables.iseffects || StaticVariables.isSound);
+		Assert.False(StaticVariables.iseffects || StaticVariables.isSound || StaticVariables.soundsEnabled);
 		Assert.True(StaticVariables.isGameOver && StaticVariables.isJumpButton && StaticVariables.isBabyFound);
 	}
 
