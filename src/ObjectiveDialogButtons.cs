@@ -17,13 +17,13 @@ public class ObjectiveDialogButtons : MonoBehaviour {
 	void Start () {
 	    if(OK != null) 
 	    {
-            OK.GetComponent<DialogButton>().TouchDown_Click_Event += restartClickListener;
-            OK.GetComponent<DialogButton>().TouchUp_Click_Event += restartUpClickListener;
+            OK.GetComponent<DialogButton>().TouchDown_Click_Event += OKClickListener;
+            OK.GetComponent<DialogButton>().TouchUp_Click_Event += OKUpClickListener;
         }
         btnClick = GameObject.Find("btnClickSound");
 	}
 
-    void restartClickListener(GameObject sender)
+    void OKClickListener(GameObject sender)
     {
         if (StaticVariables.iseffects)
         {
@@ -31,7 +31,7 @@ public class ObjectiveDialogButtons : MonoBehaviour {
         }
     }
     
-    void restartUpClickListener(GameObject sender)
+    void OKUpClickListener(GameObject sender)
     {
         objectiveDialog.SetActive(false);
         Controls.SetActive(true);
