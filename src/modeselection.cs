@@ -15,10 +15,10 @@ public class modeselection : MonoBehaviour {
 		}
 		// Touch down records the mode and clicks; touch up loads Selection, so the mode is set
 		// first.
-		FreeMode.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(FreeModeClickListener);
-		FreeMode.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(FreeModeUpClickListener);
-		ChallengeMode.GetComponent<DialogButton>().TouchDown_Click_Event += new System.Action<GameObject>(ChallengeModeClickListener);
-		ChallengeMode.GetComponent<DialogButton>().TouchUp_Click_Event += new System.Action<GameObject>(ChallengeModeUpClickListener);
+		FreeMode.GetComponent<DialogButton>().TouchDown_Click_Event += FreeModeClickListener;
+		FreeMode.GetComponent<DialogButton>().TouchUp_Click_Event += FreeModeUpClickListener;
+		ChallengeMode.GetComponent<DialogButton>().TouchDown_Click_Event += ChallengeModeClickListener;
+		ChallengeMode.GetComponent<DialogButton>().TouchUp_Click_Event += ChallengeModeUpClickListener;
 	}
 	
 	void Update () {
