@@ -24,9 +24,8 @@ public class MyDetonator : MonoBehaviour
     /// </summary>
     void SpawnExplosion()
     {
-        Detonator det = (Detonator)currentDetonator.GetComponent("Detonator");
         GameObject clone = (GameObject)Instantiate(currentDetonator, explosionposition, Quaternion.identity);
-        det = (Detonator)clone.GetComponent("Detonator");
+        Detonator det = (Detonator)clone.GetComponent("Detonator");
         det.detail = detailLevel;
         Destroy(clone, explosionLife);
     }
