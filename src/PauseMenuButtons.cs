@@ -81,7 +81,6 @@ public class PauseMenuButtons : MonoBehaviour
         // Clearing game_Pause lets PlayerJoyStick.Update read touches again. No scene loads, so
         // score and positions are kept.
         StaticVariables.game_Pause = false;
-        int soundEffect = PlayerPrefs.GetInt("sound");
 		jumpBtn.SetActive(true);
         PauseObj.SetActive(false);
         Controls.SetActive(true);
