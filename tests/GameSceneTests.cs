@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1, 2, 4, 7, 8 and 9 in the game scene as the example builds it.
+/// Hitting animals, finding the baby and the level-won, objective and pause dialogs in the game
+/// scene as the example builds it.
 /// </summary>
 public class GameSceneTests : SceneTest
 {

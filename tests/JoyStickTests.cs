@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 9 and 10: steering the player with the touch and the mouse joysticks in the game scene.
+/// Steering the player with the touch and the mouse joysticks in the game scene.
 /// </summary>
 public class JoyStickTests : SceneTest
 {

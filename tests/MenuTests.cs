@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 3, 11 and 14: the game-over, rate-us and mode selection screens.
+/// The game-over, rate-us and mode selection screens.
 /// </summary>
 public class MenuTests : SceneTest
 {

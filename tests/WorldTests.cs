@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 5, 6, 12 and 13: gravity, the explosion, the round reset and the bear's animation.
+/// Gravity, the explosion, the round reset and the bear's animation.
 /// </summary>
 public class WorldTests : SceneTest
 {
