@@ -22,9 +22,9 @@ public class GameoverMenuButtons : MonoBehaviour
         GssAdSdk.TenlogixAds.onApplicationResume();
     }
 
-    void OnApplicationPause(bool isPaued)
+    void OnApplicationPause(bool isPaused)
     {
-        GssAdSdk.TenlogixAds.onApplicationPause(isPaued);
+        GssAdSdk.TenlogixAds.onApplicationPause(isPaused);
     }
 
 	// Use this for initialization

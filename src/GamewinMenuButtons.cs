@@ -24,9 +24,9 @@ public class GamewinMenuButtons : MonoBehaviour
         GssAdSdk.TenlogixAds.onApplicationResume();
     }
 
-    void OnApplicationPause(bool isPaued)
+    void OnApplicationPause(bool isPaused)
     {
-        GssAdSdk.TenlogixAds.onApplicationPause(isPaued);
+        GssAdSdk.TenlogixAds.onApplicationPause(isPaused);
     }
 
 	// Use this for initialization

@@ -16,7 +16,7 @@ public class PlayerJoyStick : MonoBehaviour
 	public GameObject CameraViewPointSide;
 	private int counter;
 	private bool isMovingBackWard;
-	private Vector3 joystickOrigionalpos;
+	private Vector3 joystickOriginalPos;
 	private Vector3 joyDelta;
 	private Transform joyTrans;
 	private bool isJoyStickTouched;
@@ -39,7 +39,7 @@ public class PlayerJoyStick : MonoBehaviour
 		CameraViewPoint = GameObject.Find("CameraViewPoint");
 		CameraViewPointSide = GameObject.Find("CameraViewPointSide");
 		joyTrans = transform;
-		joystickOrigionalpos=transform.position;
+		joystickOriginalPos=transform.position;
 		controller = player.gameObject.GetComponent<CharacterController>();
 		AnimationClipsIdle = new string[]{"roar", "butting_heads", "idle_01", "idle_02", "idle_03", "idle_eat", "surprised" , "stand_pose"};
 		AnimationClipsWalk = new string[]{"walk_back", "walk", "run_fast"};
@@ -72,7 +72,7 @@ public class PlayerJoyStick : MonoBehaviour
 				// Releases only when every finger is up and the jump button isn't held. The stick
 				// snaps back and an idle clip plays.
 				isJoyStickTouched = false;
-				joyTrans.position=joystickOrigionalpos;
+				joyTrans.position=joystickOriginalPos;
 				touchToWatch=-1;
                 StaticVariables.isHorseMoving = false;
                 runIdleAnim();
@@ -100,7 +100,7 @@ public class PlayerJoyStick : MonoBehaviour
                     else
                     {
                         isJoyStickTouched = false;
-                        joyTrans.position = joystickOrigionalpos;
+                        joyTrans.position = joystickOriginalPos;
                         StaticVariables.isHorseMoving = false;
                         runIdleAnim();
                     }
@@ -126,13 +126,13 @@ public class PlayerJoyStick : MonoBehaviour
 		float ix=Input.GetTouch(touchToWatch).position.x/Screen.width;
 		float iy=Input.GetTouch(touchToWatch).position.y/Screen.height;
 		
-		Vector3 touchPos = Vector3.ClampMagnitude(new Vector3(ix-joystickOrigionalpos.x,iy-joystickOrigionalpos.y,0),maxJoyDelta)+ joystickOrigionalpos;
+		Vector3 touchPos = Vector3.ClampMagnitude(new Vector3(ix-joystickOriginalPos.x,iy-joystickOriginalPos.y,0),maxJoyDelta)+ joystickOriginalPos;
 		
 		// Vertical stick offset maps to -x and horizontal to z. Only z is used, as the turn
 		// amount.
-		joyDelta = new Vector3(-1*(touchPos.y-joystickOrigionalpos.y),(0), touchPos.x-joystickOrigionalpos.x);
+		joyDelta = new Vector3(-1*(touchPos.y-joystickOriginalPos.y),(0), touchPos.x-joystickOriginalPos.x);
 		
-		distanceSpeed = Vector3.Distance(touchPos,joystickOrigionalpos);
+		distanceSpeed = Vector3.Distance(touchPos,joystickOriginalPos);
 		
 		// This compares an absolute screen height, not an offset, so the backward zone depends on
 		// where the stick rests.

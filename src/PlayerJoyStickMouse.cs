@@ -13,7 +13,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 	public bool isMovingBackWard;
 	
 	public float maxJoyDelta = 0.05f;
-	private Vector3 joystickOrigionalpos;
+	private Vector3 joystickOriginalPos;
 	private Vector3 joyDelta;
 	private Transform joyTrans;
 	private bool isJoyStickTouched = false;
@@ -40,7 +40,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		CameraViewPoint = GameObject.Find ("CameraViewPoint");
 		CameraViewPointSide = GameObject.Find ("CameraViewPointSide");
 		joyTrans = transform;
-		joystickOrigionalpos = transform.position;
+		joystickOriginalPos = transform.position;
 		AnimationClipsIdle = new string[]{"roar", "butting_heads", "idle_01", "idle_02", "idle_03", "idle_eat","surprised","stand_pose"};
 		AnimationClipsWalk = new string[]{"walk_back", "walk","run_fast"};
 		controller = player.GetComponent<CharacterController>();
@@ -75,7 +75,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
                     if (Input.GetTouch(i).fingerId == fingerId)
                     {
                         isJoyStickTouched = false;
-                        joyTrans.position = joystickOrigionalpos;
+                        joyTrans.position = joystickOriginalPos;
                         fingerId = -1;
                         StaticVariables.isHorseMoving = false;
                         runIdleAnim();
@@ -99,7 +99,7 @@ public class PlayerJoyStickMouse : MonoBehaviour
 		else if (Input.GetMouseButtonUp (0))
 		{
 			isJoyStickTouched = false;
-			joyTrans.position = joystickOrigionalpos;
+			joyTrans.position = joystickOriginalPos;
 			StaticVariables.isHorseMoving = false;
 			runIdleAnim();
 		}
@@ -128,11 +128,11 @@ public class PlayerJoyStickMouse : MonoBehaviour
         }
 		// Limits the knob's offset to maxJoyDelta. For example, an offset of (0.06, 0.08) has
 		// length 0.1 and is clamped to (0.03, 0.04).
-		Vector3 newPos = (Vector3.ClampMagnitude(new Vector3(x - joystickOrigionalpos.x, y - joystickOrigionalpos.y, 0f), maxJoyDelta)) + joystickOrigionalpos;
+		Vector3 newPos = (Vector3.ClampMagnitude(new Vector3(x - joystickOriginalPos.x, y - joystickOriginalPos.y, 0f), maxJoyDelta)) + joystickOriginalPos;
 
-		joyDelta = new Vector3(-1 * (newPos.y - joystickOrigionalpos.y), 0f, newPos.x - joystickOrigionalpos.x);
+		joyDelta = new Vector3(-1 * (newPos.y - joystickOriginalPos.y), 0f, newPos.x - joystickOriginalPos.x);
 
-		distanceSpeed = Vector3.Distance (newPos, joystickOrigionalpos);
+		distanceSpeed = Vector3.Distance (newPos, joystickOriginalPos);
 
 		// This reads the knob position from before this frame's move.
 		if(joyTrans.position.y<0.11)
